@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace calApp
+{
+    public partial class App : Application
+    {
+    }
+}
