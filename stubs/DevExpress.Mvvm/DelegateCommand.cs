@@ -24,11 +24,7 @@ namespace DevExpress.Mvvm
 
         public bool CanExecute(object parameter) => canExecute == null || canExecute();
 
-        public void Execute(object parameter)
-        {
-            if (CanExecute(parameter))
-                execute();
-        }
+        public void Execute(object parameter) => execute();
     }
 
     public class DelegateCommand<T> : ICommand
