@@ -2057,9 +2057,9 @@ namespace calApp.ViewModel
         {
             // Takes the first run of digits in round brackets as the price, e.g. "Брус 100x50
             // (1500)" gives 1500. A line with no bracketed number is priced at 0, so descriptive
-            // entries can sit in a list without affecting the total.
+            // entries can sit in a list without affecting the total; so is no selection (null).
             string pattern = @"\((\d+)\)";
-            Match match = Regex.Match(selectedSize, pattern);
+            Match match = Regex.Match(selectedSize ?? "", pattern);
 
             if (match.Success)
             {
