@@ -2044,9 +2044,8 @@ namespace calApp.ViewModel
                 }
             }
         }
-        public DelegateCommand<Img> DeleteImageCommand => new DelegateCommand<Img>((obj) =>
+        public DelegateCommand<Img> DeleteImageCommand => new DelegateCommand<Img>((img) =>
         {
-            var img = obj;
             // Removing an image only drops it from the collection; the file on disk is untouched.
             Images.Remove(img);
         });
@@ -2067,8 +2066,7 @@ namespace calApp.ViewModel
                 // The pattern allows only digits here, so the text is always non-negative. A sign
                 // or a decimal point inside the brackets stops the match, and the entry is then
                 // priced at 0.
-                int price = int.Parse(priceText);
-                return price;
+                return int.Parse(priceText);
             }
             else return 0;
         }
@@ -2077,19 +2075,16 @@ namespace calApp.ViewModel
             var dialog = new FolderBrowserDialog();
             if (dialog.ShowDialog() == DialogResult.OK)
             {
-                string folderPath = dialog.SelectedPath;
-                FolderPath = folderPath;
+                FolderPath = dialog.SelectedPath;
             }
         });
-        public DelegateCommand<Window> MinimizeCommand => new DelegateCommand<Window>((obj) =>
+        public DelegateCommand<Window> MinimizeCommand => new DelegateCommand<Window>((window) =>
         {
-            var window = obj;
             // The window to minimize arrives as the command parameter.
             window.WindowState = WindowState.Minimized;
         });
-        public DelegateCommand<Window> CloseCommand => new DelegateCommand<Window>((obj) =>
+        public DelegateCommand<Window> CloseCommand => new DelegateCommand<Window>((window) =>
         {
-            var window = obj;
             window.Close();
         });
         private void DocumentInput()
